@@ -155,7 +155,7 @@ namespace DBCodeBuilder.Core
         {
             int maxWidth;
             EntitySymbol shape = (EntitySymbol)TableShape.CreateInstance();
-            shape.FillStyle = (table.ObjectType == TableType.Table)
+            shape.FillStyle = (table.ObjectType == DbObjectType.Table)
                 ? (FillStyle)Project.Design.FindStyleByName("fillStyleTable", typeof(FillStyle))
                 : (FillStyle)Project.Design.FindStyleByName("fillStyleView", typeof(FillStyle));
 

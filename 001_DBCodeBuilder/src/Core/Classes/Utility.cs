@@ -7,7 +7,6 @@ using DBCodeBuilder.Core.Enum;
 using FenraLin.Data.Core.Enum;
 using System.IO;
 using DBCodeBuilder.Core.Interfaces;
-using FenraLin.Data.Model;
 
 namespace DBCodeBuilder.Core.Classes
 {

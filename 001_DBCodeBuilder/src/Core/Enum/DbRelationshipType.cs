@@ -1,0 +1,11 @@
+namespace DBCodeBuilder.Core.Enum
+{
+    /// <summary>
+    /// Relationship mapped for a foreign key
+    /// </summary>
+    public enum DbRelationshipType
+    {
+        ManyToOne,
+        OneToOne
+    }
+}

@@ -1,0 +1,12 @@
+namespace DBCodeBuilder.Core.Enum
+{
+    /// <summary>
+    /// Objects listed by the object selector
+    /// </summary>
+    public enum ObjectView
+    {
+        Tables,
+        Views,
+        All
+    }
+}

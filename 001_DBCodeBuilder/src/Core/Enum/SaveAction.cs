@@ -1,0 +1,10 @@
+namespace DBCodeBuilder.Core.Enum
+{
+    /// <summary>
+    /// What saving does with existing files
+    /// </summary>
+    public enum SaveAction
+    {
+        Overwrite
+    }
+}

@@ -1,0 +1,11 @@
+namespace DBCodeBuilder.Core.Enum
+{
+    /// <summary>
+    /// Whether generated code goes into one file or a file per class
+    /// </summary>
+    public enum SaveMode
+    {
+        SingleFile,
+        DistinctFile
+    }
+}
