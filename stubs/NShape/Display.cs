@@ -78,9 +78,10 @@ namespace Dataweb.NShape.WinFormsUI
             get { return zoomLevel; }
             set
             {
+                Point center = ToDiagram(new Point(ClientSize.Width / 2, ClientSize.Height / 2));
                 zoomLevel = Math.Max(1, value);
                 UpdateScrollSize();
-                Invalidate();
+                CenterOn(center);
             }
         }
 
@@ -136,7 +137,13 @@ namespace Dataweb.NShape.WinFormsUI
         {
             if (area.Width * zoomLevel / 100 > ClientSize.Width || area.Height * zoomLevel / 100 > ClientSize.Height)
                 ZoomLevel = Math.Min(zoomLevel, Math.Min(ClientSize.Width * 100 / Math.Max(1, area.Width), ClientSize.Height * 100 / Math.Max(1, area.Height)));
-            AutoScrollPosition = new Point(Math.Max(0, area.X * zoomLevel / 100), Math.Max(0, area.Y * zoomLevel / 100));
+            CenterOn(new Point(area.X + area.Width / 2, area.Y + area.Height / 2));
+        }
+
+        /// <summary>Scrolls the diagram point to the middle of the control.</summary>
+        private void CenterOn(Point diagramPoint)
+        {
+            AutoScrollPosition = new Point(Math.Max(0, diagramPoint.X * zoomLevel / 100 - ClientSize.Width / 2), Math.Max(0, diagramPoint.Y * zoomLevel / 100 - ClientSize.Height / 2));
             Invalidate();
         }
 
