@@ -34,7 +34,6 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				if (Model.MetaData == null) throw new Exception("Non è stata trovata nessuna tabella o vista col nome/schema fornito: " + owner + "." + tableName);
 				Model.ObjectType = DbObjectType.View;
 			}
-			Model.UserMapping = null;
 			GenerateCode();
 		}
 
@@ -447,7 +446,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 					eq = md.Columns.Select(t => t.Name).Aggregate("", (current, name) => current + name + " == t." + name + " &&\r\n\t\t\t\t");
 				// Example: "A == t.A &&\r\n\t\t\t\tB == t.B &&\r\n\t\t\t\t" loses its tabs, then
 				// CR/LF, then the ampersands, leaving "A == t.A &&\r\n\t\t\t\tB == t.B ".
-				eq = eq.TrimEnd('\t').TrimEnd(Environment.NewLine.ToCharArray()).TrimEnd('&');
+				eq = eq.TrimEnd('\t').TrimEnd('\r', '\n').TrimEnd('&');
 				builder.AppendFormat("\t\t\tif ({0}) \r\n", eq);
 				builder.AppendFormat("\t\t\t\treturn true;\r\n\r\n");
 				builder.AppendFormat("\t\t\treturn false;\r\n");

@@ -7,6 +7,6 @@ namespace DBCodeBuilder.Core.Models
     /// </summary>
     public static class ModelContainer
     {
-        public static List<TableModel> DrawingTableModels { get; set; }
+        public static List<TableModel> DrawingTableModels { get; set; } = new List<TableModel>();
     }
 }
