@@ -193,6 +193,7 @@ namespace Dataweb.NShape.Layouters
     /// </summary>
     public class RepulsionLayouter
     {
+        private const float TimeStep = 0.5f;
         private List<Shape> moving;
         private List<Tuple<Shape, Shape>> springs;
         private Dictionary<Shape, float[]> velocities;
@@ -242,16 +243,16 @@ namespace Dataweb.NShape.Layouters
                         float force = distance < RepulsionRange ? -Repulsion * (RepulsionRange - distance) : 0;
                         if (springs.Any(s => (s.Item1 == moving[i] && s.Item2 == moving[j]) || (s.Item1 == moving[j] && s.Item2 == moving[i])))
                             force += distance > RepulsionRange ? SpringRate * (distance - RepulsionRange) : 0;
-                        Push(forces[moving[i]], -dx / distance * force, -dy / distance * force);
-                        Push(forces[moving[j]], dx / distance * force, dy / distance * force);
+                        Push(forces[moving[i]], dx / distance * force, dy / distance * force);
+                        Push(forces[moving[j]], -dx / distance * force, -dy / distance * force);
                     }
                 foreach (Shape shape in moving)
                 {
                     float[] velocity = velocities[shape];
                     for (int axis = 0; axis < 2; axis++)
-                        velocity[axis] = (velocity[axis] + forces[shape][axis] / Math.Max(1, Mass)) * (100 - Friction) / 100f;
-                    shape.X += (int)velocity[0];
-                    shape.Y += (int)velocity[1];
+                        velocity[axis] = (velocity[axis] + forces[shape][axis] / Math.Max(1, Mass) * TimeStep) * (100 - Friction) / 100f;
+                    shape.X += (int)(velocity[0] * TimeStep);
+                    shape.Y += (int)(velocity[1] * TimeStep);
                 }
             }
         }

@@ -12,6 +12,11 @@ namespace FenraLin.Data.Core.Tests
 {
     public class DataManagerTests : IDisposable
     {
+        public DataManagerTests()
+        {
+            TestSupport.DisposeCurrent();
+        }
+
         public void Dispose()
         {
             TestSupport.DisposeCurrent();

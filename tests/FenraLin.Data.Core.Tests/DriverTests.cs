@@ -15,6 +15,11 @@ namespace FenraLin.Data.Core.Tests
     {
         private readonly string sqliteFile = Path.Combine(Path.GetTempPath(), "fenralin-" + Guid.NewGuid().ToString("N") + ".db");
 
+        public DriverTests()
+        {
+            TestSupport.DisposeCurrent();
+        }
+
         public void Dispose()
         {
             TestSupport.DisposeCurrent();
