@@ -250,6 +250,15 @@ namespace Dataweb.NShape.WinFormsUI
             SelectionChanged();
         }
 
+        /// <summary>Ctrl and the mouse wheel zoom in and out.</summary>
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            if (ModifierKeys == Keys.Control)
+                ZoomLevel = Math.Max(10, zoomLevel + Math.Sign(e.Delta) * 10);
+            else
+                base.OnMouseWheel(e);
+        }
+
         protected override bool IsInputKey(Keys keyData)
         {
             return keyData == Keys.Delete || base.IsInputKey(keyData);

@@ -93,6 +93,7 @@ namespace BrightIdeasSoftware
     {
         private List<object> objects = new List<object>();
         private IModelFilter modelFilter;
+        private List<object> pressedSelection;
 
         public ObjectListView()
         {
@@ -197,11 +198,22 @@ namespace BrightIdeasSoftware
             FillFreeSpace();
         }
 
+        /// <summary>A press on a selected item keeps the whole selection for a drag, as Windows' list does.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            ListViewItem item = GetItemAt(e.X, e.Y);
+            pressedSelection = item != null && item.Selected ? SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList() : null;
+            base.OnMouseDown(e);
+        }
+
         protected override void OnItemDrag(ItemDragEventArgs e)
         {
             base.OnItemDrag(e);
-            if (IsSimpleDragSource && SelectedItems.Count > 0)
-                DoDragDrop(new OLVDataObject(SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList()), DragDropEffects.Move | DragDropEffects.Copy);
+            List<object> models = pressedSelection ?? SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList();
+            if (pressedSelection != null)
+                SelectObjects(models);
+            if (IsSimpleDragSource && models.Count > 0)
+                DoDragDrop(new OLVDataObject(models), DragDropEffects.Move | DragDropEffects.Copy);
         }
     }
 }
