@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -10,16 +11,29 @@ namespace DBCodeBuilder.UI
     {
         private const int SplitWidth = 18;
 
+        private bool splitPressed;
+
         public ContextMenuStrip SplitMenuStrip { get; set; }
 
         protected override void OnMouseDown(MouseEventArgs mevent)
         {
-            if (SplitMenuStrip != null && mevent.Button == MouseButtons.Left && mevent.X >= Width - SplitWidth)
+            splitPressed = SplitMenuStrip != null && mevent.Button == MouseButtons.Left && mevent.X >= Width - SplitWidth;
+            if (splitPressed)
             {
                 SplitMenuStrip.Show(this, 0, Height);
                 return;
             }
             base.OnMouseDown(mevent);
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (splitPressed)
+            {
+                splitPressed = false;
+                return;
+            }
+            base.OnClick(e);
         }
 
         protected override void OnPaint(PaintEventArgs pevent)
