@@ -83,7 +83,6 @@ namespace BrightIdeasSoftware
         public OLVDataObject(IList modelObjects)
         {
             ModelObjects = modelObjects;
-            SetData(typeof(OLVDataObject), this);
         }
 
         public IList ModelObjects { get; private set; }
