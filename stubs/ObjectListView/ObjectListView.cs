@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace BrightIdeasSoftware
@@ -212,7 +213,12 @@ namespace BrightIdeasSoftware
             if (pressedSelection != null)
                 SelectObjects(models);
             if (IsSimpleDragSource && models.Count > 0)
+            {
                 DoDragDrop(new OLVDataObject(models), DragDropEffects.Move | DragDropEffects.Copy);
+                // The drag took the button's release, which Mono's list waits for to let its pressed row go.
+                object itemControl = typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(this);
+                itemControl?.GetType().GetMethod("ResetMouseState", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(itemControl, null);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -86,6 +87,21 @@ namespace DBCodeBuilder.Tests
                 yield return child;
                 foreach (Control grandChild in All(child))
                     yield return grandChild;
+            }
+        }
+
+        /// <summary>Runs xdotool's commands on the X display while the window goes on handling its events.</summary>
+        public static void XdoTool(string commands)
+        {
+            using (Process tool = Process.Start(new ProcessStartInfo("xdotool", commands) { UseShellExecute = false }))
+            {
+                while (!tool.HasExited)
+                    Application.DoEvents();
+            }
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
             }
         }
 

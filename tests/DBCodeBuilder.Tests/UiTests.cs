@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Alsing.SourceCode;
 using Dataweb.NShape;
@@ -72,6 +73,33 @@ namespace DBCodeBuilder.Tests
 
             Ui.Get<TextBox>(Ui.Get<ObjectSelector_Designer>(form, "objectSelector"), "txtFiltro").Text = "order";
             Assert.Equal(new[] { "ORDERS", "ORDER_LINE" }, listed("All"));
+        }
+
+        [Fact]
+        public void ListTakesClicksAfterItsLastRowWasDraggedAway()
+        {
+            form.Location = Point.Empty;
+            var list = Ui.Browse(form, Shop.Owner, "All");
+            Application.DoEvents();
+            Rectangle last = list.Items[list.Items.Count - 1].Bounds;
+            Point from = list.PointToScreen(new Point(last.X + 50, last.Y + last.Height / 2));
+            Point to = display.PointToScreen(new Point(200, 150));
+            Point empty = list.PointToScreen(new Point(50, list.ClientSize.Height - 20));
+            var faults = new List<Exception>();
+            ThreadExceptionEventHandler caught = (sender, e) => faults.Add(e.Exception);
+            Application.ThreadException += caught;
+            try
+            {
+                Ui.XdoTool(string.Format("mousemove {0} {1} mousedown 1 sleep 0.3 mousemove {2} {1} sleep 0.3 mousemove {3} {4} sleep 0.3 mousemove {5} {6} sleep 0.3 mouseup 1 sleep 1 mousemove {7} {8} click 1 sleep 0.5",
+                    from.X, from.Y, from.X + 20, (from.X + to.X) / 2, to.Y, to.X, to.Y, empty.X, empty.Y));
+            }
+            finally
+            {
+                Application.ThreadException -= caught;
+            }
+            Assert.Empty(faults);
+            Assert.Equal(new[] { "V_CUSTOMER" }, Tables.Select(t => t.Name));
+            Assert.Equal(5, list.Items.Count);
         }
 
         [Fact]
