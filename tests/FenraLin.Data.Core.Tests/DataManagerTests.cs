@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using FenraLin.Data.Core.Driver;
 using FenraLin.Data.Core.Enum;
 using FenraLin.Data.Core.Factories;
@@ -65,10 +67,14 @@ namespace FenraLin.Data.Core.Tests
         {
             Assert.Null(TestSupport.Peek());
             MainDataManager.SetupRuns = 0;
+            TestSupport.LoadAssemblyWithUnloadableType();
+            var start = new Barrier(2);
+            Task<IDataManager>[] firstReads = Enumerable.Range(0, 2).Select(i => Task.Run(() => { start.SignalAndWait(); return DataManager.CurrentInstance; })).ToArray();
 
-            IDataManager manager = DataManager.CurrentInstance;
+            IDataManager manager = firstReads[0].Result;
 
             Assert.Equal(1, MainDataManager.SetupRuns);
+            Assert.Same(manager, firstReads[1].Result);
             Assert.Same(manager, DataManager.CurrentInstance);
             Assert.Equal(DatabaseType.MySql, manager.GetDbType("app"));
         }

@@ -1,7 +1,10 @@
 using System;
+using System.CodeDom.Compiler;
+using System.IO;
 using System.Reflection;
 using FenraLin.Data.Core.Driver;
 using FenraLin.Data.Core.Interfaces;
+using Microsoft.CSharp;
 
 namespace FenraLin.Data.Core.Tests
 {
@@ -13,6 +16,19 @@ namespace FenraLin.Data.Core.Tests
         public static IDataManager Peek()
         {
             return (IDataManager)Current.GetValue(null);
+        }
+
+        /// <summary>Loads an assembly with a type whose base class is in an assembly that is gone.</summary>
+        public static void LoadAssemblyWithUnloadableType()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string gone = Path.Combine(folder, "Gone.dll"), broken = Path.Combine(folder, "Broken.dll");
+            var compiler = new CSharpCodeProvider();
+            compiler.CompileAssemblyFromSource(new CompilerParameters { OutputAssembly = gone }, "public class Base { }");
+            compiler.CompileAssemblyFromSource(new CompilerParameters(new[] { gone }, broken), "public class Derived : Base { }");
+            File.Delete(gone);
+            Assembly.LoadFrom(broken);
         }
 
         /// <summary>Disposes the active manager; one that cannot dispose is dropped.</summary>

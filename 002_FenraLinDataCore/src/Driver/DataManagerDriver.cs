@@ -52,9 +52,8 @@ namespace FenraLin.Data.Core.Driver
             List<Assembly> listAssemblies = new List<Assembly>();
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().ToList())
             {
-                // GetTypes throws on an assembly whose types cannot all be loaded, and that stops
-                // the whole setup.
-                classTypes = assembly.GetTypes().Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToList();
+                // Only the types that can be loaded are searched.
+                classTypes = GetLoadableTypes(assembly).Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToList();
                 if (classTypes.Count > 0)
                 {
                     listAssemblies.Add(assembly);
@@ -82,7 +81,7 @@ namespace FenraLin.Data.Core.Driver
                 else
                 {
                     // With several candidate assemblies it keeps the last one that references
-                    // another candidate; if none does, assemblyWeb stays null.
+                    // another candidate; if none does, there are too many implementations.
                     for (int i = 0; i < listAssemblies.Count; i++)
                     {
                         List<AssemblyName> refAssembly = listAssemblies[i].GetReferencedAssemblies().ToList();
@@ -92,15 +91,17 @@ namespace FenraLin.Data.Core.Driver
                         }
                     }
                 }
-                Type[] j = assemblyWeb.GetTypes().Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToArray();
+                if (assemblyWeb == null)
+                    throw new Exception("Troppe implementazioni di IMainDataManager");
+                Type[] j = GetLoadableTypes(assemblyWeb).Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToArray();
                 if (j.Length == 0)
                 {
                     throw new Exception("Per avviare la libreria devi implementare il IMainDataManager e creare un provider");
                 }
                 else if (j.Length == 1)
                 {
-                    // Only a public parameterless constructor is used; otherwise Setup is skipped
-                    // without an error.
+                    // Only a public parameterless constructor is used; without one the setup
+                    // cannot start.
                     System.Reflection.ConstructorInfo c = j[0].GetConstructor(new System.Type[] { });
                     if (c != null)
                     {
@@ -110,11 +111,29 @@ namespace FenraLin.Data.Core.Driver
                         // dropped.
                         j[0].GetMethod("Setup").Invoke(o, null);
                     }
+                    else
+                        throw new Exception("L'implementazione di IMainDataManager deve avere un costruttore pubblico senza parametri");
                 }
                 else if (j.Length > 1)
                 {
                     throw new Exception("Troppe implementazioni di IMainDataManager");
                 }
+            }
+        }
+
+        /// <summary>
+        /// I tipi dell'assembly che si possono caricare, anche quando altri dipendono da assembly
+        /// che mancano.
+        /// </summary>
+        private static IEnumerable<System.Type> GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
             }
         }
 
@@ -130,14 +149,22 @@ namespace FenraLin.Data.Core.Driver
         #region Variabili Internal
 
         /// <summary>
-        /// Lazy access: the first read with no manager runs AutoSetup.
+        /// Serializes the automatic setup of concurrent first reads.
+        /// </summary>
+        private static readonly object setupLock = new object();
+
+        /// <summary>
+        /// Lazy access: the first read with no manager runs AutoSetup, once for all threads.
         /// </summary>
         internal static IDataManagerDriver DataManager
         {
             get
             {
-                if (dataManager == null) AutoSetup();
-                return dataManager;
+                lock (setupLock)
+                {
+                    if (dataManager == null) AutoSetup();
+                    return dataManager;
+                }
             }
             private set { dataManager = value; }
         }
