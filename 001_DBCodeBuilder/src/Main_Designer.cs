@@ -330,10 +330,11 @@ namespace DBCodeBuilder
 			tables.Clear();
 			tables.AddRange(config.tables);
 			List<string> existingObj;
-			// On failure this returns without redrawing, but the tables list has already been
-			// replaced by the loaded one.
+			// On failure the selector has been reset and the tables list already replaced by the
+			// loaded one, so the board is emptied to match them.
 			if(!objectSelector.LoadByConfig(config, out existingObj) )
 			{
+				InitBoard();
 				this.Cursor = this.DefaultCursor;
 				return;
 			}
@@ -394,7 +395,7 @@ namespace DBCodeBuilder
 			}
 
 
-			EntitySymbol element = (EntitySymbol)e.Shapes.ElementAt(0);
+			EntitySymbol element = updatedEnts[0];
 			// The entity's Text is what the user edited. If it differs from the table name, it
 			// becomes the mapped class name below.
 			string previousDomainObjectName = element.Text;
@@ -727,12 +728,12 @@ namespace DBCodeBuilder
 			string fileCodePath = SessionInfo.Instance.SaveFolder + "\\" + "AllCode.cs";
 			if (!Directory.Exists(SessionInfo.Instance.SaveFolder))
 				Directory.CreateDirectory(SessionInfo.Instance.SaveFolder);
-			// In Overwrite mode, existing aggregate files are emptied first. In single-file mode
-			// they are rewritten below in any case, but in per-table mode this is what empties
-			// them.
-			if (File.Exists(fileDomainPath) && SessionInfo.Instance.SaveAction == SaveAction.Overwrite)
+			// In Overwrite mode, the existing aggregate files of what is saved are emptied first.
+			// In single-file mode they are rewritten below in any case, but in per-table mode this
+			// is what empties them.
+			if (File.Exists(fileDomainPath) && SessionInfo.Instance.SaveAction == SaveAction.Overwrite && saveDomain)
 				File.WriteAllText(fileDomainPath, "");
-			if (File.Exists(fileMappingPath) && SessionInfo.Instance.SaveAction == SaveAction.Overwrite)
+			if (File.Exists(fileMappingPath) && SessionInfo.Instance.SaveAction == SaveAction.Overwrite && saveMapping)
 				File.WriteAllText(fileMappingPath, "");
 			if (File.Exists(fileCodePath) && SessionInfo.Instance.SaveAction == SaveAction.Overwrite)
 				File.WriteAllText(fileCodePath, "");
@@ -740,8 +741,7 @@ namespace DBCodeBuilder
 			StringBuilder finalMappingSingleFile = new StringBuilder();
 			foreach (TableModel tab in tables)
 			{
-				// With both flags false, per-table mode writes no file, while single-file mode
-				// still writes both aggregate files from empty builders.
+				// With both flags false, no file is written.
 				if (SessionInfo.Instance.FileSaveMode == SaveMode.SingleFile)
 				{
 					if(saveDomain)
@@ -771,13 +771,13 @@ namespace DBCodeBuilder
 			}
 			if (SessionInfo.Instance.FileSaveMode == SaveMode.SingleFile)
 			{
-				if (!string.IsNullOrEmpty(this.txtDomainNamespace.Text))
+				if (saveDomain && !string.IsNullOrEmpty(this.txtDomainNamespace.Text))
 					File.WriteAllText(fileDomainPath, string.Format(mapper.GetFileStructure(null, this.txtDomainNamespace.Text, CodeFileStructure.Domain, null), finalCodeSingleFile.ToString().TrimEnd(Environment.NewLine.ToCharArray())));
-				else
+				else if (saveDomain)
 					File.WriteAllText(fileDomainPath, (finalCodeSingleFile.ToString().TrimEnd(Environment.NewLine.ToCharArray())));
-				if (!string.IsNullOrEmpty(this.txtMappingNamespace.Text))
+				if (saveMapping && !string.IsNullOrEmpty(this.txtMappingNamespace.Text))
 					File.WriteAllText(fileMappingPath, string.Format(mapper.GetFileStructure(null, this.txtMappingNamespace.Text, CodeFileStructure.Mapping, null), finalMappingSingleFile.ToString().TrimEnd(Environment.NewLine.ToCharArray())));
-				else
+				else if (saveMapping)
 					File.WriteAllText(fileMappingPath, (finalMappingSingleFile.ToString().TrimEnd(Environment.NewLine.ToCharArray())));
 			}
 			this.pnlShowSave.Visible = true;

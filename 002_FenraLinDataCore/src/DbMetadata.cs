@@ -143,6 +143,8 @@ namespace FenraLin.Data
                 case "INTEGER":
                 case "PLS_INTEGER": return DbHType.Integer;
                 case "NUMBER":
+                    if (dataScale > 0)
+                        return DbHType.Decimal;
                     if (dataPrecision.HasValue)
                         return dataPrecision.Value > 9 ? DbHType.Long : dataPrecision.Value > 4 ? DbHType.Integer : DbHType.Short;
                     return dataScale.HasValue && dataScale.Value == 0 ? DbHType.Integer : DbHType.Decimal;

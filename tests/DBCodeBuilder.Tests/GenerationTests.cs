@@ -42,6 +42,9 @@ namespace DBCodeBuilder.Tests
             Assert.Contains("ComposedId(mapper =>\r\n\t\t\t{\r\n\t\t\t\tmapper.ManyToOne(p => p.CbShopOrders, p => p.Column(\"ORDER_ID\"));\r\n\t\t\t\tmapper.Property(x => x.LINE_NO);", composite.CodeMapping);
             Assert.Contains("if (CbShopOrders.ORDER_ID == t.CbShopOrders.ORDER_ID &&\r\n\t\t\t\tLINE_NO == t.LINE_NO ) \r\n", composite.Code);
             Assert.Contains("hash = (hash * 397) ^ LINE_NO.GetHashCode();", composite.Code);
+            Assert.Contains("public virtual CbShopOrders CbShopOrders { get; set; }", composite.Code);
+            Assert.DoesNotContain("ManyToOne(x => x.CbShopOrders", composite.CodeMapping);
+            Assert.Contains("public virtual decimal? PRICE { get; set; }", Generate(product).Code);
             Assert.DoesNotContain("Equals", Generate(product).Code);
             Assert.Contains("public override bool Equals", Generate(product, new MapGenSettings { GenereteDomainEqualityComparer = true }).Code);
             Assert.Contains("public partial class CbShopProduct", Generate(product, new MapGenSettings { GeneretePartialDomain = true }).Code);
@@ -69,6 +72,26 @@ namespace DBCodeBuilder.Tests
             orders.References[0].Generate = false;
             Assert.Contains("public virtual long CUSTOMER_ID { get; set; }", Generate(orders).Code);
             Assert.DoesNotContain("Bag(", Generate(customer).CodeMapping);
+        }
+
+        [Fact]
+        public void SeveralForeignKeysToTheSameTablesGetTheirOwnNames()
+        {
+            TableModel exchange = Shop.Model("PRODUCT_EXCHANGE");
+            Shop.Relationship(exchange, customer, "FK_EXCH_CUST_FROM").GenerateInverse = true;
+            Shop.Relationship(exchange, customer, "FK_EXCH_CUST_TO").GenerateInverse = true;
+            Shop.Relationship(exchange, product, "FK_EXCH_PROD_GIVEN");
+            Shop.Relationship(exchange, product, "FK_EXCH_PROD_TAKEN");
+            Shop.Board(customer, product, exchange);
+
+            string code = Generate(exchange).Code;
+            Assert.Contains("public virtual CbShopCustomer CbShopCustomerTO_CUSTOMER { get; set; }", code);
+            Assert.Contains("public virtual CbShopProduct CbShopProductGIVEN_CODE { get; set; }", code);
+            Assert.Contains("public virtual CbShopProduct CbShopProductTAKEN_CODE { get; set; }", code);
+
+            var parent = Generate(customer);
+            Assert.Contains("public virtual IList<CbShopProductExchange> ListCbShopProductExchangeFROM_CUSTOMER { get; set; }", parent.Code);
+            Assert.Contains("Bag(x => x.ListCbShopProductExchangeTO_CUSTOMER, colmap =>\r\n\t\t\t\t{\r\n\t\t\t\t\tcolmap.Key(map => map.Column(\"TO_CUSTOMER\"));", parent.CodeMapping);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -61,6 +62,7 @@ namespace DBCodeBuilder.Tests
                 Assert.True(File.Exists(settingsFile));
                 Assert.Equal(SaveMode.DistinctFile, first.FileSaveMode);
                 Assert.Equal(SaveAction.Overwrite, first.SaveAction);
+                Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), first.SaveFolder);
                 Assert.False(first.MapGenSettings.GeneretePartialDomain);
 
                 first.FileSaveMode = SaveMode.SingleFile;

@@ -67,9 +67,9 @@ namespace DBCodeBuilder.Tests
             Assert.DoesNotContain("ORADICT", names);
 
             Func<string, IEnumerable<string>> listed = type => Ui.Browse(form, Shop.Owner, type).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text);
-            Assert.Equal(new[] { "CUSTOMER", "ORDERS", "ORDER_LINE", "PRODUCT", "PROFILE" }, listed("Tables"));
+            Assert.Equal(new[] { "CUSTOMER", "ORDERS", "ORDER_LINE", "PRODUCT", "PRODUCT_EXCHANGE", "PROFILE" }, listed("Tables"));
             Assert.Equal(new[] { "V_CUSTOMER" }, listed("Views"));
-            Assert.Equal(6, listed("All").Count());
+            Assert.Equal(7, listed("All").Count());
 
             Ui.Get<TextBox>(Ui.Get<ObjectSelector_Designer>(form, "objectSelector"), "txtFiltro").Text = "order";
             Assert.Equal(new[] { "ORDERS", "ORDER_LINE" }, listed("All"));
@@ -99,7 +99,7 @@ namespace DBCodeBuilder.Tests
             }
             Assert.Empty(faults);
             Assert.Equal(new[] { "V_CUSTOMER" }, Tables.Select(t => t.Name));
-            Assert.Equal(5, list.Items.Count);
+            Assert.Equal(6, list.Items.Count);
         }
 
         [Fact]
@@ -115,7 +115,7 @@ namespace DBCodeBuilder.Tests
             Assert.Equal("ORDERS|CUSTOMERL", Assert.Single(display.Diagram.Shapes.OfType<Label>()).Tag);
             Assert.Contains("public class CbShopOrders", Code);
             Assert.Contains("public class CbShopVCustomer", Code);
-            Assert.Equal(3, Ui.Browse(form, Shop.Owner, "All").Items.Count);
+            Assert.Equal(4, Ui.Browse(form, Shop.Owner, "All").Items.Count);
 
             Point at = new Point(300, 120);
             int x, y;
@@ -148,6 +148,14 @@ namespace DBCodeBuilder.Tests
             Ui.Click(props, "btnSave");
             Assert.Equal("ID|NAME", Tables.Single(t => t.Name == "V_CUSTOMER").ForcedPrimaryKey);
             Assert.Contains("mapper.Property(x => x.NAME);", Code);
+
+            // A key box added and left empty is no repeated key; a table then keeps its own key.
+            Ui.Click(props, "btnAddKeyField");
+            Assert.Empty(Ui.WithDialogs(() => Ui.Click(props, "btnSave"), Ui.Press("OK")));
+            Assert.Equal("ID|NAME", Tables.Single(t => t.Name == "V_CUSTOMER").ForcedPrimaryKey);
+            display.SelectShape(Entity("CUSTOMER"), false);
+            Ui.Click(props, "btnSave");
+            Assert.Equal("", Tables.Single(t => t.Name == "CUSTOMER").ForcedPrimaryKey);
         }
 
         [Fact]
@@ -178,6 +186,12 @@ namespace DBCodeBuilder.Tests
             Ui.Click(props, "btnRelInfoSave");
             Assert.Equal("RelNotGenerated", line.LineStyle.Name);
             Assert.Contains("public virtual long CUSTOMER_ID { get; set; }", Code);
+
+            // Two foreign keys draw two lines between the same tables.
+            Ui.Drop(form, new Point(400, 100), "PRODUCT_EXCHANGE");
+            display.SelectShape(display.Diagram.Shapes.OfType<RectangularLine>().First(l => (string)l.Tag == "PRODUCT_EXCHANGE|CUSTOMERR"), false);
+            Ui.Click(props, "btnRelInfoSave");
+            Assert.Contains("public virtual CbShopCustomer CbShopCustomerTO_CUSTOMER { get; set; }", Code);
         }
 
         [Fact]
@@ -195,6 +209,10 @@ namespace DBCodeBuilder.Tests
             repository.Update(customer);
             Assert.Equal("Buyer", Tables.Single(t => t.Name == "CUSTOMER").UserMapping.ClassName);
             Assert.Contains("public virtual Buyer Buyer { get; set; }", Code);
+
+            customer.Text = "Client";
+            repository.Update(new Shape[] { display.Diagram.Shapes.OfType<RectangularLine>().Single(), customer });
+            Assert.Equal("Client", Tables.Single(t => t.Name == "CUSTOMER").UserMapping.ClassName);
         }
 
         [Fact]
@@ -209,6 +227,11 @@ namespace DBCodeBuilder.Tests
             Assert.Empty(display.Diagram.Shapes.Where(s => !(s is EntitySymbol)));
             Assert.DoesNotContain("CbShopOrders", Code);
             Assert.Contains("ORDERS", Ui.Browse(form, Shop.Owner, "All").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+            Ui.Drop(form, new Point(300, 100), "PRODUCT", "PRODUCT_EXCHANGE");
+            display.SelectShape(Entity("PRODUCT"), false);
+            Ui.Call(display, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal(new[] { "PRODUCT_EXCHANGE|CUSTOMERL", "PRODUCT_EXCHANGE|CUSTOMERL" }, display.Diagram.Shapes.OfType<Label>().Select(l => (string)l.Tag));
         }
 
         [Fact]
@@ -236,11 +259,12 @@ namespace DBCodeBuilder.Tests
                 Assert.StartsWith("\tpublic class CbShopCustomer", domain);
                 Assert.Contains("public class CbShopOrders", domain);
                 Assert.DoesNotContain("ClassMapping", domain);
-                Assert.StartsWith("using NHibernate.Mapping.ByCode;", File.ReadAllText(Path.Combine(folder, "AllMapping.cs")));
+                Assert.False(File.Exists(Path.Combine(folder, "AllMapping.cs")));
                 Assert.False(File.Exists(Path.Combine(folder, "CbShopCustomer.cs")));
 
                 Ui.Click(form, "mAppingToolStripMenuItem1");
-                Assert.Equal("", File.ReadAllText(Path.Combine(folder, "AllDomain.cs")));
+                Assert.Equal(domain, File.ReadAllText(Path.Combine(folder, "AllDomain.cs")));
+                Assert.StartsWith("using NHibernate.Mapping.ByCode;", File.ReadAllText(Path.Combine(folder, "AllMapping.cs")));
                 Assert.Contains("public class CbShopOrdersMap", File.ReadAllText(Path.Combine(folder, "AllMapping.cs")));
             }
             finally
@@ -289,6 +313,14 @@ namespace DBCodeBuilder.Tests
             said = Ui.WithDialogs(() => Ui.Click(form, "caricaConfigurazioneToolStripMenuItem"), Ui.File(file), Ui.Press("OK"));
             Assert.Contains("Not supported configuration version", said[1]);
             Assert.Equal(2, Tables.Count);
+
+            config.Version = "2.0";
+            config.Owner = "NO_SUCH_SCHEMA";
+            config.Save(file);
+            said = Ui.WithDialogs(() => Ui.Click(form, "caricaConfigurazioneToolStripMenuItem"), Ui.File(file), Ui.Press("OK"));
+            Assert.Contains("non-existent schema", said[1]);
+            Assert.Empty(Tables);
+            Assert.Empty(display.Diagram?.Shapes ?? Enumerable.Empty<Shape>());
             File.Delete(file);
         }
 

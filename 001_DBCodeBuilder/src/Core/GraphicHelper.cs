@@ -268,7 +268,7 @@ namespace DBCodeBuilder.Core
 
             lbl.Tag = $"{kvpLink.Item1}|{kvpLink.Item2}L";
 
-            lbl.CharacterStyle = (CharacterStyle)Project.Design.CharacterStyles["LabelStyle"];
+            if (rel.Generate) lbl.CharacterStyle = (CharacterStyle)Project.Design.CharacterStyles["LabelStyle"];
 
             // Glues the label's first connectable control point to the point added on the line, so
             // the label follows the line when the tables move.
@@ -340,6 +340,9 @@ namespace DBCodeBuilder.Core
         /// <param name="newRel">Nuovo elemento da inserire</param>
         public void UpdateRelationshipLine(DbRelationship newRel)
         {
+            // Two lines with this tag, from two foreign keys between the same tables, cannot be
+            // told apart, so both are left unchanged as their labels are.
+            if (TableDiagram.Shapes.Count(t => (string)t.Tag == $"{newRel.OriginalTable}|{newRel.RefTable}R") > 1) return;
             var line = (RectangularLine)TableDiagram.Shapes.Single(t => (string)t.Tag == $"{newRel.OriginalTable}|{newRel.RefTable}R");
             // Relationship types other than these two leave the caps unchanged.
             switch (newRel.RelType)
@@ -805,8 +808,8 @@ namespace DBCodeBuilder.Core
         public List<Label> GetRelationshipLabelsByEntity(EntitySymbol entity)
         {
             var labels = GetAllLabels();
-            // Matches any label whose tag contains the table name as a substring.
-            return labels.Where(shape => shape.Tag.ToString().Contains((string)entity.Tag)).ToList();
+            // Matches labels where the table is either the source or the target.
+            return labels.Where(shape => shape.Tag.ToString().Substring(0, shape.Tag.ToString().Length - 1).Split('|').Contains((string)entity.Tag)).ToList();
         }
         /// <summary>
         /// Ritorna tutte le label che rappresentano il testo all'interno del diagram
@@ -831,7 +834,8 @@ namespace DBCodeBuilder.Core
         {
             // The header is measured with the bold base font 3 points larger. This requires
             // SetDefaultShapes to have run first.
-            maxWidth = TextRenderer.MeasureText(metadati.Name, new Font(baseEntityFont.FontFamily, baseEntityFont.Size + 3)).Width;
+            using (Font headerFont = new Font(baseEntityFont.FontFamily, baseEntityFont.Size + 3))
+                maxWidth = TextRenderer.MeasureText(metadati.Name, headerFont).Width;
 
             var strings = metadati.Columns.Select(t => t.Name);
             foreach (var s in strings)

@@ -115,15 +115,17 @@ namespace DBCodeBuilder.UI
             Model.UserMapping.ClassName = string.IsNullOrEmpty(txtClassName.Text) ? Model.UserMapping.ClassName : txtClassName.Text;
             Model.UserMapping.SetName = string.IsNullOrEmpty(txtCollectionName.Text) ? Model.UserMapping.SetName : txtCollectionName.Text;
             string key = "";
-            for (int i = 0; i < keyFields; i++)
+            // Only a view has key boxes; a table keeps its key.
+            for (int i = 0; isView && i < keyFields; i++)
             {
                 // Each combo box is found by the name it was given when created, "cmbKeyField1" up
                 // to "cmbKeyField{keyFields}". The count and the names must stay in step, or
                 // Single throws.
                 var cmb = pnlFlow.Controls.Find($"cmbKeyField{i + 1}", true).Single() as ComboBox;
                 // A repeated column stops the save before ForcedPrimaryKey is written. The class
-                // and collection names above are already stored by then.
-                if(key.Contains($"{cmb.SelectedItem}|"))
+                // and collection names above are already stored by then. An empty box repeats
+                // nothing.
+                if($"{cmb.SelectedItem}" != "" && key.Split('|').Contains($"{cmb.SelectedItem}"))
                 {
                     MessageBox.Show("The same key has been added multiple times.");
                     return;
@@ -133,7 +135,8 @@ namespace DBCodeBuilder.UI
             // Columns are joined with '|'. For example, picking "Id" and "Code" builds "Id|Code|",
             // which is trimmed to "Id|Code".
             key = key.TrimEnd('|');
-            Model.ForcedPrimaryKey = key;
+            if (isView)
+                Model.ForcedPrimaryKey = key;
             lblUpdInfo.Visible = true;
             if (OnSave != null)
                 OnSave(Model, null);
@@ -150,7 +153,10 @@ namespace DBCodeBuilder.UI
                 // The designer's add button and first combo box are reused. Every other control in
                 // the flow panel is rebuilt below.
                 if (!ctrl.In(btnAddKeyField, cmbKeyField1))
+                {
                     pnlFlow.Controls.Remove(ctrl);
+                    ctrl.Dispose();
+                }
             }
             var allkey = Model.ForcedPrimaryKey.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             // At least one combo box is always shown, even when no key is stored.

@@ -97,7 +97,8 @@ namespace DBCodeBuilder.UI
 		}
 		private void cmBoxObjectType_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cmBoxObjectType.SelectedIndex == 0)
+			// -1 is left when the schema handler clears the data source: no type either.
+			if (cmBoxObjectType.SelectedIndex <= 0)
 			{
 				olvItems.ClearObjects();
 				txtFiltro.Enabled = false;

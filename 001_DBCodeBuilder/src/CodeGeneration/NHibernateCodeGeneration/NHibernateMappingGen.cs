@@ -57,6 +57,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 		private int Sequenciator = 0;
 		private TableModel Model;
 		private Dictionary<string, string> ColumnClassDictionary;
+		private List<string> localFKCols;
 
 		/// <summary>
 		/// EmitClassName must run before EmitEndClass. ComposeMultiID, reached from EmitClassName,
@@ -245,9 +246,9 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				realFks = fks;
 			else realFks = fks.Where(key => Model.References.Single(t => t.NameOfRepresentingFK == key.Name).Generate).ToList();
 
-			// Columns of FKs pointing into the same schema get no scalar property, because
-			// EmitManyToOne exposes them as an object reference.
-			List<string> localFKCols = realFks.Where(t => t.Reference.Owner == Model.Owner).SelectMany(key => key.BaseColumnNames).ToList();
+			// Columns of the FKs get no scalar property, because EmitManyToOne exposes them as an
+			// object reference.
+			localFKCols = realFks.SelectMany(key => key.BaseColumnNames).ToList();
 			if (md.HasPrimaryKey)
 				tblPKs.AddRange(md.PrimaryKey.ColumnNames);
 			else if (Model.ObjectType == DbObjectType.View && tblForcedPKs.Any())
@@ -297,6 +298,9 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				string modifier = GetFKModifier(multiplefksOnSameTable, fk);//restituisce stringa vuota se multiplefksOnSameTable è false, altrimenti concatena le colonne base della fk
 
 				builder.AppendFormat("\t\tpublic virtual {0} {0}{1} {{ get; set; }}\r\n", className, modifier);
+				// A key column that ComposeMultiID already mapped inside the composed id keeps its
+				// property but is not mapped again.
+				if (fk.BaseColumnNames.Count == 1 && ColumnClassDictionary.ContainsKey(fk.BaseColumnNames[0])) continue;
 				builderMapping.AppendFormat("\t\t\tManyToOne(x => x.{0}, map =>\r\n", className + modifier);
 				builderMapping.AppendFormat("\t\t\t\t{{\r\n");
 				if (fk.BaseColumnNames.Count == 1)
@@ -339,7 +343,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				MetaDataForeignKey fkinverse = ModelContainer.DrawingTableModels.SelectMany(t => t.MetaData.ForeignKeys).Single(f => f.Name == fk.Name && f.IsParent);
 				bool multiplefksOnSameTable = IsMultipleFksToSameTable(fks, fk);//true se ci sono più fks verso lo stesso tavolo
 				TableModel thisModel = ModelContainer.DrawingTableModels.SingleOrDefault(t => t.Owner == md.Schema && t.Name == md.Name);
-				DbRelationship rel1 = referencingModel.References.Single(t => t.RefOwner == thisModel.Owner && t.RefTable == thisModel.Name);
+				DbRelationship rel1 = referencingModel.References.First(t => t.RefOwner == thisModel.Owner && t.RefTable == thisModel.Name && (t.NameOfRepresentingFK == fk.Name || string.IsNullOrEmpty(t.NameOfRepresentingFK)));
 				string withOwner = string.IsNullOrEmpty(referencingModel.UserMapping.SetName) ?
 					BuildClassName(fk.Reference.Owner, fk.Reference.TableName) : referencingModel.UserMapping.SetName;
 				string withoutOwner = string.IsNullOrEmpty(referencingModel.UserMapping.ClassName) ?
@@ -362,7 +366,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				}
 				else
 				{
-					string modifier = GetFKModifier(multiplefksOnSameTable, fk);
+					string modifier = GetFKModifier(multiplefksOnSameTable, fkinverse);
 					// The "List" prefix is added whenever no different SetName is given, e.g.
 					// child APP.ORDER_LINE gives "ListAppOrderLine".
 					bool isRecursive = BuildClassName(fk.Reference.Owner, fk.Reference.TableName) == withOwner;
@@ -391,8 +395,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 		}
 
 		/// <summary>
-		/// Returns at the first table name seen twice, so only that table can yield true. Names are
-		/// compared without owner.
+		/// True when the table of fkBase is seen twice. Names are compared without owner.
 		/// </summary>
 		private bool IsMultipleFksToSameTable(List<MetaDataForeignKey> fksUsed, MetaDataForeignKey fkBase)
 		{
@@ -402,7 +405,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				if (!pippo.Contains(fk.Reference.TableName)) pippo.Add(fk.Reference.TableName);
 				else
 				{
-					return fk.Reference.TableName == fkBase.Reference.TableName;
+					if (fk.Reference.TableName == fkBase.Reference.TableName) return true;
 				}
 			}
 			return false;
@@ -443,7 +446,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				else if (tblForcedPKs.Count() > 1)
 					eq = tblForcedPKs.Aggregate("", (current, name) => current + name + " == t." + name + " &&\r\n\t\t\t\t");
 				else
-					eq = md.Columns.Select(t => t.Name).Aggregate("", (current, name) => current + name + " == t." + name + " &&\r\n\t\t\t\t");
+					eq = md.Columns.Select(t => t.Name).Except(localFKCols).Aggregate("", (current, name) => current + name + " == t." + name + " &&\r\n\t\t\t\t");
 				// Example: "A == t.A &&\r\n\t\t\t\tB == t.B &&\r\n\t\t\t\t" loses its tabs, then
 				// CR/LF, then the ampersands, leaving "A == t.A &&\r\n\t\t\t\tB == t.B ".
 				eq = eq.TrimEnd('\t').TrimEnd('\r', '\n').TrimEnd('&');
@@ -461,7 +464,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				else if (tblForcedPKs.Count() > 1)
 					eq = tblForcedPKs.Aggregate("", (current, name) => current + "hash = (hash * 397) ^ " + name + ".GetHashCode();\r\n\t\t\t");
 				else
-					eq = md.Columns.Select(t => t.Name).Aggregate("", (current, name) => current + "hash = (hash * 397) ^ " + name + ".GetHashCode();\r\n\t\t\t");
+					eq = md.Columns.Select(t => t.Name).Except(localFKCols).Aggregate("", (current, name) => current + "hash = (hash * 397) ^ " + name + ".GetHashCode();\r\n\t\t\t");
 				eq = eq.TrimEnd('\t');
 				builder.AppendFormat("\t\t\t{0}", eq);
 				builder.AppendFormat("\t\t\treturn hash;\r\n");

@@ -39,7 +39,7 @@ namespace DBCodeBuilder.Core.Classes
       OrmCodeGeneration = Orm.NHibernate;
       SaveAction = SaveAction.Overwrite;
       FileSaveMode = SaveMode.DistinctFile;
-      SaveFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + "\\Code";
+      SaveFolder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\Code";
       MapGenSettings = new MapGenSettings()
       {
         GenereteDomainEqualityComparer = false,

@@ -23,9 +23,10 @@ namespace DBCodeBuilder.Core.Classes
                 case "CHAR": return DbHType.Text;
                 case "FLOAT": return DbHType.Double;
                 case "NUMBER":
-                    // Precision decides before scale, so any scale is ignored once precision is
-                    // given: NUMBER(10,2) gives Long, NUMBER(5) gives Integer, NUMBER(4) gives
-                    // Short.
+                    // A positive scale gives Decimal: NUMBER(10,2). Otherwise precision decides:
+                    // NUMBER(10) gives Long, NUMBER(5) gives Integer, NUMBER(4) gives Short.
+                    if(dataScale.HasValue && dataScale.Value > 0)
+                        return DbHType.Decimal;
                     if(dataPrecision.HasValue)
                     {
                         if(dataPrecision.Value > 9)
