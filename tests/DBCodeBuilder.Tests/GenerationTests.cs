@@ -40,8 +40,8 @@ namespace DBCodeBuilder.Tests
 
             var composite = Generate(line);
             Assert.Contains("ComposedId(mapper =>\r\n\t\t\t{\r\n\t\t\t\tmapper.ManyToOne(p => p.CbShopOrders, p => p.Column(\"ORDER_ID\"));\r\n\t\t\t\tmapper.Property(x => x.LINE_NO);", composite.CodeMapping);
-            Assert.Contains("if (CbShopOrders.ORDER_ID == t.CbShopOrders.ORDER_ID &&\r\n\t\t\t\tLINE_NO == t.LINE_NO ) \r\n", composite.Code);
-            Assert.Contains("hash = (hash * 397) ^ LINE_NO.GetHashCode();", composite.Code);
+            Assert.Contains("if (CbShopOrders.ID == t.CbShopOrders.ID &&\r\n\t\t\t\tLINE_NO == t.LINE_NO ) \r\n", composite.Code);
+            Assert.Contains("hash = (hash * 397) ^ CbShopOrders.ID.GetHashCode();\r\n\t\t\thash = (hash * 397) ^ LINE_NO.GetHashCode();", composite.Code);
             Assert.Contains("public virtual CbShopOrders CbShopOrders { get; set; }", composite.Code);
             Assert.DoesNotContain("ManyToOne(x => x.CbShopOrders", composite.CodeMapping);
             Assert.Contains("public virtual decimal? PRICE { get; set; }", Generate(product).Code);

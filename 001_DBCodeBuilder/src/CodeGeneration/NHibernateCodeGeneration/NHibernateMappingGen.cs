@@ -222,8 +222,9 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 							propName = targetModel.UserMapping.ClassName;
 						else
 							propName = BuildClassName(fk.Reference.Owner, fk.Reference.TableName);
-						// Add throws if the same key column is seen twice.
-						ColumnClassDictionary.Add(pkCol,propName);
+						// Add throws if the same key column is seen twice. The key column is reached
+						// through the referenced class's own key property.
+						ColumnClassDictionary.Add(pkCol,propName + "." + fk.Reference.ColumnNames[0]);
 						builderMapping.AppendFormat("\t\t\t\tmapper.ManyToOne(p => p.{0}, p => p.Column(\"{1}\"));\r\n", propName, pkCol);
 					}
 				}
@@ -442,7 +443,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				builder.AppendFormat("\t\t\tif (t == null) return false;\r\n");
 				string eq;
 				if (md.HasPrimaryKey)
-					eq = md.PrimaryKey.ColumnNames.Aggregate("", (current, name) => current + string.Format("{0}{1} == t.{0}{1} &&\r\n\t\t\t\t", ColumnClassDictionary.ContainsKey(name)? ColumnClassDictionary[name] + "." : "", name));
+					eq = md.PrimaryKey.ColumnNames.Aggregate("", (current, name) => current + string.Format("{0} == t.{0} &&\r\n\t\t\t\t", ColumnClassDictionary.ContainsKey(name)? ColumnClassDictionary[name] : name));
 				else if (tblForcedPKs.Count() > 1)
 					eq = tblForcedPKs.Aggregate("", (current, name) => current + name + " == t." + name + " &&\r\n\t\t\t\t");
 				else
@@ -460,7 +461,7 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 				// apart. Each key then folds in as hash * 397 XOR its own hash.
 				builder.AppendFormat("\t\t\tint hash = GetType().GetHashCode();\r\n");
 				if (md.HasPrimaryKey)
-					eq = md.PrimaryKey.ColumnNames.Aggregate("", (current, name) => current + "hash = (hash * 397) ^ " + (ColumnClassDictionary.ContainsKey(name)?ColumnClassDictionary[name] + ".": "") + name + ".GetHashCode();\r\n\t\t\t");
+					eq = md.PrimaryKey.ColumnNames.Aggregate("", (current, name) => current + "hash = (hash * 397) ^ " + (ColumnClassDictionary.ContainsKey(name)?ColumnClassDictionary[name]: name) + ".GetHashCode();\r\n\t\t\t");
 				else if (tblForcedPKs.Count() > 1)
 					eq = tblForcedPKs.Aggregate("", (current, name) => current + "hash = (hash * 397) ^ " + name + ".GetHashCode();\r\n\t\t\t");
 				else
