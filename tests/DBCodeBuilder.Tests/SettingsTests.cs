@@ -81,6 +81,8 @@ namespace DBCodeBuilder.Tests
             {
                 if (kept != null)
                     File.WriteAllText(settingsFile, kept);
+                else
+                    File.Delete(settingsFile);
                 instance.SetValue(null, null);
             }
         }
