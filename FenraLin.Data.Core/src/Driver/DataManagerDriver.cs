@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;
@@ -35,12 +34,12 @@ namespace FenraLin.Data.Core.Driver
         /// </summary>
         private System.Type TryLoadDriverType(string asmName, string type)
         {
-            System.Type strType =
+            System.Type driverType =
                 System.Type.GetType(asmName.Replace(".dll", "") + "." + type + ", " + asmName.Replace(".dll", ""));
-            if (strType == null)
+            if (driverType == null)
                 throw new Exception("Impossibile caricare la classe " + type + " in " + asmName);
 
-            return strType;
+            return driverType;
         }
         /// <summary>
         /// Picks the startup path: with no IMainDataManager class loaded it reads the application
@@ -50,7 +49,7 @@ namespace FenraLin.Data.Core.Driver
         {
             List<System.Type> classTypes;
             List<Assembly> listAssemblies = new List<Assembly>();
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().ToList())
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 // Only the types that can be loaded are searched.
                 classTypes = GetLoadableTypes(assembly).Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToList();
@@ -93,28 +92,28 @@ namespace FenraLin.Data.Core.Driver
                 }
                 if (assemblyWeb == null)
                     throw new Exception("Troppe implementazioni di IMainDataManager");
-                Type[] j = GetLoadableTypes(assemblyWeb).Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToArray();
-                if (j.Length == 0)
+                Type[] mainTypes = GetLoadableTypes(assemblyWeb).Where(t => t.IsClass && typeof(IMainDataManager).IsAssignableFrom(t)).ToArray();
+                if (mainTypes.Length == 0)
                 {
                     throw new Exception("Per avviare la libreria devi implementare il IMainDataManager e creare un provider");
                 }
-                else if (j.Length == 1)
+                else if (mainTypes.Length == 1)
                 {
                     // Only a public parameterless constructor is used; without one the setup
                     // cannot start.
-                    System.Reflection.ConstructorInfo c = j[0].GetConstructor(new System.Type[] { });
-                    if (c != null)
+                    ConstructorInfo constructor = mainTypes[0].GetConstructor(new System.Type[] { });
+                    if (constructor != null)
                     {
-                        var o = c.Invoke(null);
+                        var mainDataManager = constructor.Invoke(null);
 
                         // Setup is expected to call Start itself, because this return value is
                         // dropped.
-                        j[0].GetMethod("Setup").Invoke(o, null);
+                        mainTypes[0].GetMethod("Setup").Invoke(mainDataManager, null);
                     }
                     else
                         throw new Exception("L'implementazione di IMainDataManager deve avere un costruttore pubblico senza parametri");
                 }
-                else if (j.Length > 1)
+                else if (mainTypes.Length > 1)
                 {
                     throw new Exception("Troppe implementazioni di IMainDataManager");
                 }
@@ -201,35 +200,35 @@ namespace FenraLin.Data.Core.Driver
                     case DatabaseType.Oracle:
                         if (!Drivers.TryGetValue("Oracle", out driver))
                         {
-                            System.Type strType = TryLoadDriverType("FenraLin.Data.Oracle.dll", "OracleDriver");
+                            System.Type driverType = TryLoadDriverType("FenraLin.Data.Oracle.dll", "OracleDriver");
 
                             // The driver receives the shared manager, and reading DataManager may
                             // itself start AutoSetup.
-                            driver = (IDriver)System.Activator.CreateInstance(strType, DataManager);
+                            driver = (IDriver)System.Activator.CreateInstance(driverType, DataManager);
                             Drivers.Add("Oracle", driver);
                         }
                         break;
                     case DatabaseType.MySql:
                         if (!Drivers.TryGetValue("MySQL", out driver))
                         {
-                            System.Type strType = TryLoadDriverType("FenraLin.Data.MySQL.dll", "MySQLDriver");
-                            driver = (IDriver)System.Activator.CreateInstance(strType, DataManager);
+                            System.Type driverType = TryLoadDriverType("FenraLin.Data.MySQL.dll", "MySQLDriver");
+                            driver = (IDriver)System.Activator.CreateInstance(driverType, DataManager);
                             Drivers.Add("MySQL", driver);
                         }
                         break;
                     case DatabaseType.SqlServer:
                         if (!Drivers.TryGetValue("SqlServer", out driver))
                         {
-                            System.Type strType = TryLoadDriverType("FenraLin.Data.SqlServer.dll", "SqlServerDriver");
-                            driver = (IDriver)System.Activator.CreateInstance(strType, DataManager);
+                            System.Type driverType = TryLoadDriverType("FenraLin.Data.SqlServer.dll", "SqlServerDriver");
+                            driver = (IDriver)System.Activator.CreateInstance(driverType, DataManager);
                             Drivers.Add("SqlServer", driver);
                         }
                         break;
                     case DatabaseType.SQLite:
                         if (!Drivers.TryGetValue("SQLite", out driver))
                         {
-                            System.Type strType = TryLoadDriverType("FenraLin.Data.SQLite.dll", "SQLiteDriver");
-                            driver = (IDriver)System.Activator.CreateInstance(strType, DataManager);
+                            System.Type driverType = TryLoadDriverType("FenraLin.Data.SQLite.dll", "SQLiteDriver");
+                            driver = (IDriver)System.Activator.CreateInstance(driverType, DataManager);
                             Drivers.Add("SQLite", driver);
                         }
                         break;
@@ -283,7 +282,7 @@ namespace FenraLin.Data.Core.Driver
         {
             IDriver driver = GetDriver(serviceName);
             // Each command gets its own new connection, which it does not open.
-            return driver.CreateCommand((IDbConnection)CreateConnection(serviceName));
+            return driver.CreateCommand(CreateConnection(serviceName));
         }
 
         /// <search>
@@ -296,7 +295,7 @@ namespace FenraLin.Data.Core.Driver
         public DbDataAdapter CreateDataAdapter(string serviceName)
         {
             // The chain creates a new connection and a new command for each adapter.
-            return GetDriver(serviceName).CreateDataAdapter((IDbCommand)CreateCommand(serviceName));
+            return GetDriver(serviceName).CreateDataAdapter(CreateCommand(serviceName));
         }
 
         /// <search>
@@ -443,13 +442,13 @@ namespace FenraLin.Data.Core.Driver
             {
                 throw new Exception("Impossibile avviare un nuovo provider se non si dispone quello corrente");
             }
-            foreach (var v in link.Keys)
+            foreach (var serviceName in link.Keys)
             {
-                foreach (var d in link[v])
+                foreach (var linkDb in link[serviceName])
                 {
                     // GetService must already know every linked service, so AddService has to come
                     // before Start; a repeated link name in one service is rejected by Add.
-                    Connector.GetService(v).ListLinkDb.Add(d.LinkName, d.Id);
+                    Connector.GetService(serviceName).ListLinkDb.Add(linkDb.LinkName, linkDb.Id);
                 }
             }
             // From here on, CurrentInstance and GetDriver use this instance.
@@ -500,12 +499,12 @@ namespace FenraLin.Data.Core.Driver
         /// <param name="contextName"></param>
         protected void AddService(string serviceName, string ormTagName, string contextName)
         {
-            DbService dbsevice = new DbService
+            DbService dbService = new DbService
             {
                 OrmTagName = ormTagName,
                 ContextName = contextName
             };
-            Connector.AddService(serviceName, dbsevice);
+            Connector.AddService(serviceName, dbService);
         }
 
         /// <summary>

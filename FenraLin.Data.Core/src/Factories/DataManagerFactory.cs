@@ -16,7 +16,7 @@ namespace FenraLin.Data.Core.Factories
         {
             // Building the object activates it at once, and it throws if another manager is
             // already active.
-            return (new SetupAppConfig());
+            return new SetupAppConfig();
         }
 
         /// <search>
@@ -31,8 +31,7 @@ namespace FenraLin.Data.Core.Factories
         {
 			// Nothing is active yet; the instance becomes the current manager only after
 			// GetDataManager is called.
-			var setup = new SetupClass(currentDb);
-            return setup;
+            return new SetupClass(currentDb);
         }
 
     }
