@@ -325,8 +325,8 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 		private void EmitBags()
 		{
 			MetaDataTable md = Model.MetaData;
-			List<MetaDataForeignKey> allparentFks = md.ForeignKeys.Where(t => !t.IsParent).ToList();
-			List<MetaDataForeignKey> fks = GetUsedForeignKeys(allparentFks);
+			List<MetaDataForeignKey> allReferencingFks = md.ForeignKeys.Where(t => !t.IsParent).ToList();
+			List<MetaDataForeignKey> fks = GetUsedForeignKeys(allReferencingFks);
 
 			foreach (MetaDataForeignKey fk in fks)
 			{
@@ -400,10 +400,10 @@ namespace DBCodeBuilder.CodeGeneration.NHibernateCodeGeneration
 		/// </summary>
 		private bool IsMultipleFksToSameTable(List<MetaDataForeignKey> fksUsed, MetaDataForeignKey fkBase)
 		{
-			List<string> pippo = new List<string>();
+			List<string> seenTables = new List<string>();
 			foreach (MetaDataForeignKey fk in fksUsed)
 			{
-				if (!pippo.Contains(fk.Reference.TableName)) pippo.Add(fk.Reference.TableName);
+				if (!seenTables.Contains(fk.Reference.TableName)) seenTables.Add(fk.Reference.TableName);
 				else
 				{
 					if (fk.Reference.TableName == fkBase.Reference.TableName) return true;
