@@ -128,7 +128,7 @@ namespace DBCodeBuilder
       toolBoxAdapter.ToolSetController.SelectedTool = toolBoxAdapter.ToolSetController.DefaultTool;
 
 			// Configure DBDiagram
-			diagramTab = new Diagram(string.Format("Diagramma Tabelle")) { Width = 6000, Height = 6000 };
+			diagramTab = new Diagram("Diagramma Tabelle") { Width = 6000, Height = 6000 };
 			diagramTab.BackgroundGradientColor = Color.WhiteSmoke;
 
 
@@ -407,7 +407,7 @@ namespace DBCodeBuilder
 
 			if (updatedEnts.Count == 1)
 			{
-				List<DbRelationship> refs = tables.SelectMany(t => t.References).Where(t => t.OriginalTable == ((string)element.Tag).ToString() || t.RefTable == ((string)element.Tag).ToString()).ToList();
+				List<DbRelationship> refs = tables.SelectMany(t => t.References).Where(t => t.OriginalTable == (string)element.Tag || t.RefTable == (string)element.Tag).ToList();
 				GraphicHelper.UpdateRelationshipLabels(refs, tables);
 			}
 
@@ -604,12 +604,12 @@ namespace DBCodeBuilder
 			// True when every table on the board came in with this drop, meaning the board was
 			// empty before. For example, 3 tables on the board plus 2 dropped gives 5 against 2,
 			// so this is false.
-			bool onlyOne = this.tables.Count == tabs.Count;
+			bool boardWasEmpty = this.tables.Count == tabs.Count;
 			if (tabs.Count == 1)
 			{
 				// The drop point is used only when GraphicHelper reports the diagram is in the
 				// repository. Otherwise the coordinates are passed as null.
-				bool userPlaced= GraphicHelper.TableDiagramInRepositroy;
+				bool userPlaced= GraphicHelper.TableDiagramInRepository;
 				TableModel relTableOne = (TableModel)tabs.ElementAt(0);
 				RefreshTableMetadata(relTableOne);
 				GraphicHelper.DrawTable(relTableOne, userPlaced ? dropPoint.X : (int?)null, userPlaced ? dropPoint.Y : (int?)null, userPlaced);
@@ -634,7 +634,7 @@ namespace DBCodeBuilder
 			}
 			GraphicHelper.AssignTableRepositoryIfNecessary();
 			//aggiorna le label delle relazioni se c'è un cambiamento di nomi di tabelle
-			if(onlyOne)
+			if(boardWasEmpty)
 				GraphicHelper.UpdateRelationshipLabels(tables.SelectMany(t => t.References).ToList(), tables);
 		}
 		/// <summary>

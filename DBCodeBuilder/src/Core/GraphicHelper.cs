@@ -73,7 +73,7 @@ namespace DBCodeBuilder.Core
         /// <summary>
         /// Definisce se l'area di disegno è presente o meno all'interno del repository
         /// </summary>
-        public bool TableDiagramInRepositroy
+        public bool TableDiagramInRepository
         {
             get { return Project.Repository.GetDiagrams().Contains(TableDiagram); }
         }
@@ -511,16 +511,15 @@ namespace DBCodeBuilder.Core
         /// </summary>
         public void PerformTableLayouting(List<TableModel> tableContainer)
         {
-            var rl = new RepulsionLayouter(Project);
-            rl.SpringRate = 10;
-            rl.Repulsion = 40;
-            rl.RepulsionRange = 510;
+            var layouter = new RepulsionLayouter(Project);
+            layouter.SpringRate = 10;
+            layouter.Repulsion = 40;
+            layouter.RepulsionRange = 510;
             // Zero friction and ten steps give a short, fixed amount of movement.
-            rl.Friction = 0;
-            rl.Mass = 1200;
-            rl.AllShapes = TableDiagram.Shapes;
-            rl.Shapes = TableDiagram.Shapes;
-            var layouter = rl;
+            layouter.Friction = 0;
+            layouter.Mass = 1200;
+            layouter.AllShapes = TableDiagram.Shapes;
+            layouter.Shapes = TableDiagram.Shapes;
             layouter.Prepare();
             layouter.Execute(10);
 
@@ -535,7 +534,7 @@ namespace DBCodeBuilder.Core
                 // Each model must match exactly one shape tagged with its name, and must already
                 // hold placement information from DrawTable. Only the location is written back;
                 // the stored size is kept.
-                Shape shape = TableDiagram.Shapes.Single(t => ((string)t.Tag).ToString() == tabModel.Name);
+                Shape shape = TableDiagram.Shapes.Single(t => (string)t.Tag == tabModel.Name);
                 tabModel.ShapePlacementInfo.Location = new Point(shape.X, shape.Y);
             }
 
@@ -590,13 +589,11 @@ namespace DBCodeBuilder.Core
         /// <returns>Risultato</returns>
         public DbRelationship GetDBRelByRelationshipLine(RectangularLine line, List<TableModel> tablesContainer)
         {
-            var tag = ((string)line.Tag).ToString();
+            var tag = (string)line.Tag;
             // Drops the suffix before splitting, so "A|BR" yields A and B.
             var tags = tag.Remove(tag.Length - 1).Split('|');
 
-            var rel = GetRelationshipByTables(tablesContainer, tags[0], tags[1]);
-
-            return rel;
+            return GetRelationshipByTables(tablesContainer, tags[0], tags[1]);
         }
 
         /// <summary>
@@ -642,8 +639,7 @@ namespace DBCodeBuilder.Core
             // Single throws when tab1 is missing or duplicated in the list. First throws when tab1
             // has no reference to tab2, and picks the first one when there are several.
             var table = tables.Single(t => t.Name == tab1);
-            var rel = table.References.Where(t => t.RefTable == tab2).First();
-            return rel;
+            return table.References.Where(t => t.RefTable == tab2).First();
         }
 
         /// <summary>
@@ -701,12 +697,12 @@ namespace DBCodeBuilder.Core
         /// <returns>Relazione associata</returns>
         public Shape GetRelationshipByLabel(Label label)
         {
-            var tag = ((string)label.Tag).ToString();
-            var existRelInserted = TableDiagram.Shapes.Count(t => ((string)t.Tag).ToString() == tag.Remove(tag.Length - 1) + "R");
+            var tag = (string)label.Tag;
+            var existRelInserted = TableDiagram.Shapes.Count(t => (string)t.Tag == tag.Remove(tag.Length - 1) + "R");
             // Two or more lines share this tag when two foreign keys link the same tables. Null is
             // returned because Single would throw.
             if (existRelInserted > 1) return null; // Esistono già due label (Forse ancora da spostare) ritorniamo il null
-            return TableDiagram.Shapes.Single(t => ((string)t.Tag).ToString() == tag.Remove(tag.Length - 1) + "R"); //Set label a destra
+            return TableDiagram.Shapes.Single(t => (string)t.Tag == tag.Remove(tag.Length - 1) + "R"); //Set label a destra
         }
         /// <summary>
         /// Genera tutte le linee inserite associate ad una tabella
@@ -739,18 +735,18 @@ namespace DBCodeBuilder.Core
             // the stored placement, not the live shape, so it reflects the last DrawTable or
             // PerformTableLayouting.
             var ManyEntity = TablesEntities.FirstOrDefault(k => k.MetaData.ForeignKeys.Any(l => l.IsParent && TablesEntities.Select(i => i.Name).Contains(l.Reference.TableName)));
-            var sx = TablesEntities.FirstOrDefault(k => k.MetaData.ForeignKeys.Any(l => l.IsParent == false && TablesEntities.Select(i => i.Name).Contains(l.Reference.TableName)));
-            if (sx == null) sx = TablesEntities.Single(t => t.Name != ManyEntity.Name);
+            var OneEntity = TablesEntities.FirstOrDefault(k => k.MetaData.ForeignKeys.Any(l => l.IsParent == false && TablesEntities.Select(i => i.Name).Contains(l.Reference.TableName)));
+            if (OneEntity == null) OneEntity = TablesEntities.Single(t => t.Name != ManyEntity.Name);
 
-            var sxWidth = sx.ShapePlacementInfo.Location.X;
-            var manyWidth = ManyEntity.ShapePlacementInfo.Location.X;
+            var oneX = OneEntity.ShapePlacementInfo.Location.X;
+            var manyX = ManyEntity.ShapePlacementInfo.Location.X;
 
             // The one side lying left of the many side gives Left. Equal X positions also give
             // Left.
-            if (sxWidth < manyWidth)
+            if (oneX < manyX)
                 return LabelDirection.Left;
 
-            if (manyWidth < sxWidth)
+            if (manyX < oneX)
                 return LabelDirection.Right;
 
             return LabelDirection.Left;
@@ -766,9 +762,9 @@ namespace DBCodeBuilder.Core
         {
             var entities = GetAllEntities();
 
-            var tagLength = ((string)selectedEntity.Tag).ToString().Length;
+            var tagLength = ((string)selectedEntity.Tag).Length;
             // Matches tables whose tag equals either name in the line tag.
-            return entities.Where(t => ((string)selectedEntity.Tag).ToString().Substring(0, tagLength - 1).Split('|').Contains(((string)t.Tag).ToString())).ToList();
+            return entities.Where(t => ((string)selectedEntity.Tag).Substring(0, tagLength - 1).Split('|').Contains((string)t.Tag)).ToList();
         }
         /// <summary>
         /// Ricerca di tutte le relazioni associate ad una tabella
@@ -779,7 +775,7 @@ namespace DBCodeBuilder.Core
         {
             var relationships = GetAllRelationships();
             // Returns lines where the table is either the source or the target.
-            return relationships.Where(shape => ((string)shape.Tag).ToString().Substring(0, ((string)shape.Tag).ToString().Length - 1).Split('|').Contains((string)entity.Tag)).ToList();
+            return relationships.Where(shape => ((string)shape.Tag).Substring(0, ((string)shape.Tag).Length - 1).Split('|').Contains((string)entity.Tag)).ToList();
         }
         /// <summary>
         /// Ritorna tutte le relazioni che rappresentano una linea all'interno del diagram
