@@ -49,7 +49,7 @@ namespace DBCodeBuilder.UI
         #region public members
         public void Init(TableModel model)
         {
-            lblTab.Text = string.Format("{0}", model.Name);
+            lblTab.Text = model.Name;
 
             Model = model;
             // Only one of Model and Relationship is set at a time. AdjustDisplay picks the half to
@@ -90,7 +90,7 @@ namespace DBCodeBuilder.UI
         #region private members
         private void AdjustDisplay()
         {
-            lblUpdInfo.Visible = false; ;
+            lblUpdInfo.Visible = false;
             lblRelInfo.Visible = false;
             Visible = true;
             // With no table model, only the relationship half is shown.

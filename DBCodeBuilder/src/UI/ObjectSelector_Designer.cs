@@ -142,11 +142,11 @@ namespace DBCodeBuilder.UI
 					ret.AddRange(GetTables(owner));
 					break;
 				case ObjectView.Views:
-					ret.AddRange(Getviews(owner));
+					ret.AddRange(GetViews(owner));
 					break;
 				case ObjectView.All:
 					ret.AddRange(GetTables(owner));
-					ret.AddRange(Getviews(owner));
+					ret.AddRange(GetViews(owner));
 					break;
 			}
 			return ret;
@@ -156,7 +156,7 @@ namespace DBCodeBuilder.UI
 			var ret = DbMetadata.GetTableListBySchema(owner, serviceName);
 			return ret.Select(name => new TableModel() { Name = name, Owner = owner }).ToList();
 		}
-		private static IEnumerable<ViewModel> Getviews(string owner)
+		private static IEnumerable<ViewModel> GetViews(string owner)
 		{
 			var ret = DbMetadata.GetViewListBySchema(owner, serviceName);
 			return ret.Select(name => new ViewModel() { Name = name, Owner = owner }).ToList();
@@ -243,7 +243,7 @@ namespace DBCodeBuilder.UI
 				cmBoxSchema.SelectedIndexChanged += cmBoxSchema_SelectedIndexChanged;
 				MessageBox.Show("Loaded configuration references a non-existent schema!");
 				return false;
-			};
+			}
 			cmBoxSchema.SelectedIndexChanged += cmBoxSchema_SelectedIndexChanged;
 
 			// Carica combo
